@@ -25,8 +25,8 @@ namespace zztool
             HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse();
             webRequest.Method = "Get";
             webRequest.KeepAlive = false;
-            StreamReader sr = new StreamReader(webResponse.GetResponseStream(), Encoding.GetEncoding(code));
-            return sr.ReadToEnd();
+            using (StreamReader sr = new StreamReader(webResponse.GetResponseStream(), Encoding.GetEncoding(code)))
+                return sr.ReadToEnd();
 
         }
 
