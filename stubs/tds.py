@@ -4,7 +4,8 @@
 At start it builds an in-memory SQLite database from db/ZzZz.sql and stubs/sample.sql. It speaks
 as much TDS 7.4 as Mono's SqlClient uses: PRELOGIN (encryption not supported), LOGIN7 (any user and
 password; LOGINACK, the database as ENVCHANGE, DONE) and SQL batches, each run as written in
-SQLite and answered with COLMETADATA, ROW and DONE, or ERROR and DONE when SQLite refuses it.
+SQLite and answered with COLMETADATA, ROW and DONE (integer columns as bigint, the rest as
+nvarchar), or ERROR and DONE when SQLite refuses it.
 """
 import os
 import socketserver
@@ -26,8 +27,8 @@ def token(kind, body):
     return bytes([kind]) + struct.pack("<H", len(body)) + body
 
 
-def done(status, count=0):
-    return b"\xfd" + struct.pack("<HHQ", status, 0xC1, count)
+def done(status, count=0, command=0xC1):  # 0xC1: a select, whose count is not rows affected
+    return b"\xfd" + struct.pack("<HHQ", status, command, count)
 
 
 def error(message):
@@ -61,15 +62,15 @@ def batch(data):
         except sqlite3.Error as e:
             return error(str(e))
     if cursor.description is None:
-        return done(0x10, max(cursor.rowcount, 0))
+        return done(0x10, max(cursor.rowcount, 0), 0)
     kinds = []
     for i in range(len(cursor.description)):
         seen = {type(row[i]) for row in rows if row[i] is not None}
-        kinds.append(int if seen == {int} else float if seen and seen <= {int, float} else str)
+        kinds.append(int if seen == {int} else str)
     out = b"\x81" + struct.pack("<H", len(kinds))
     for column, kind in zip(cursor.description, kinds):
         out += struct.pack("<IH", 0, 1)  # user type; flags: nullable
-        out += {int: b"\x26\x08", float: b"\x6d\x08"}.get(kind, b"\xe7" + struct.pack("<H", 8000) + COLLATION)
+        out += b"\x26\x08" if kind is int else b"\xe7" + struct.pack("<H", 8000) + COLLATION
         out += b_varchar(column[0])
     for row in rows:
         out += b"\xd1"
@@ -80,7 +81,7 @@ def batch(data):
                 text = str(value).encode("utf-16-le")
                 out += struct.pack("<H", len(text)) + text
             else:
-                out += b"\x08" + struct.pack("<q" if kind is int else "<d", value)
+                out += b"\x08" + struct.pack("<q", value)
     return out + done(0x10, len(rows))
 
 
@@ -115,8 +116,6 @@ class Session(socketserver.StreamRequestHandler):
                 self.send(login(payload))
             elif kind == 0x01:
                 self.send(batch(payload))
-            elif kind == 0x06:
-                self.send(done(0x20))  # attention acknowledged
             else:
                 self.send(error("message type %d is not stood in for" % kind))
 
