@@ -1,7 +1,7 @@
 #!/usr/bin/env python3
 """Stand-in for the search engines and ChinaRank that zztool's shulu class reads (not the real sites).
 
-An HTTP proxy on 127.0.0.1 (port: first argument, default 3128); Mono's HttpWebRequest reaches it
+An HTTP proxy on 127.0.0.1:3128; Mono's HttpWebRequest reaches it
 through http_proxy, so the code keeps its URLs. Every answer is computed from stubs/pages.tsv, read
 anew on each request: a site:HOST query finds HOST's pages, any other form (domain:, link:, "HOST",
 the bare host) the pages on other hosts that link to HOST. The count stands between the markers
@@ -10,7 +10,6 @@ found, newest first, each with its date on a green line. ChinaRank gives HOST's 
 pages. Where there is nothing to count, the page comes without the count.
 """
 import os
-import sys
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import parse_qs, urlsplit
 
@@ -99,4 +98,4 @@ class Proxy(BaseHTTPRequestHandler):
 
 
 if __name__ == "__main__":
-    ThreadingHTTPServer(("127.0.0.1", int(sys.argv[1]) if len(sys.argv) > 1 else 3128), Proxy).serve_forever()
+    ThreadingHTTPServer(("127.0.0.1", 3128), Proxy).serve_forever()
