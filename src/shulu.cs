@@ -22,9 +22,9 @@ namespace zztool
         {
             Uri uri = new Uri(URL);
             HttpWebRequest webRequest = (HttpWebRequest)HttpWebRequest.Create(uri);
-            HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse();
             webRequest.Method = "Get";
             webRequest.KeepAlive = false;
+            using (HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse())
             using (StreamReader sr = new StreamReader(webResponse.GetResponseStream(), Encoding.GetEncoding(code)))
                 return sr.ReadToEnd();
 

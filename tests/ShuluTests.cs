@@ -52,5 +52,16 @@ namespace zztool.Tests
                     shulu.GetChinaRank);
             Assert.Equal("0*0", shulu.GetbaiduSL("www.nopages.cn"));
         }
+
+        [Fact]
+        public void PageSourceFailingAfterTheResponseLeavesNoConnectionHeld()
+        {
+            // Mono allows 2 connections to the proxy at a time; a third request would wait on
+            // any that a failed read still holds.
+            for (int i = 0; i < 3; i++)
+                Assert.Throws<ArgumentException>(() => shulu.GetPageSource(
+                    "http://www.baidu.com/s?wd=site%3Awww.alpha.cn", "no-such-encoding"));
+            Assert.Equal("3", shulu.Getbaidusl("www.alpha.cn"));
+        }
     }
 }
