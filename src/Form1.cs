@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
@@ -22,7 +23,7 @@ namespace zztool
             {
                 start_time = DateTime.Now;  //开始计时   
 
-                SqlConnection sqlcon = new SqlConnection("server=.;database=ZzZz;uid=sa;pwd=YOUR_PASSWORD");
+                SqlConnection sqlcon = new SqlConnection(ConfigurationManager.ConnectionStrings["ZzZz"].ConnectionString);
 
             
                 // row_number per host, newest cdate first, keeps one row per host. The left join
