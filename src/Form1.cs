@@ -52,10 +52,11 @@ namespace zztool
                 span = DateTime.Now.Subtract(start_time);  //计时   
                 listBox1.Items.Add("已经完成！"+ ((int)span.TotalSeconds).ToString());  
             }
-            catch
+            catch (Exception ex)
             {
-                // Any failure ends the run silently; lines already listed stay and no finish line
-                // is added.
+                // Any failure ends the run; lines already listed stay, and the reason is listed in
+                // place of the finish line.
+                listBox1.Items.Add(ex.Message);
                 return;
 
             }
