@@ -32,6 +32,17 @@ namespace zztool
 
 
         /// <summary>
+        /// The index just past the first copy of marker in Source, or -1 when Source lacks it, so
+        /// that the caller's Substring throws and its catch returns the fallback.
+        /// </summary>
+        static int IndexAfter(string Source, string marker)
+        {
+            int index = Source.IndexOf(marker);
+            return index < 0 ? -1 : index + marker.Length;
+        }
+
+
+        /// <summary>
         /// Returns "count*date". The outer catch gives "0*0" and a failed date gives "count*0", so
         /// the result always holds a '*', which button1_Click splits on.
         /// </summary>
@@ -48,7 +59,7 @@ namespace zztool
                 // marker. A marker of length 11 at index 100 gives num1 = 111, and an end marker
                 // at 130 then yields 19 characters. A missing start or end marker gives -1, so
                 // Substring throws and the catch returns the fallback.
-                int num1 = Source.IndexOf(kaishi) < 0 ? -1 : Source.IndexOf(kaishi) + kaishi.Length;        //strt计算取字符的开始
+                int num1 = IndexAfter(Source, kaishi);        //strt计算取字符的开始
                 int num2 = Source.IndexOf(jieshu);         //记录循环结尾
                 string title = Source.Substring(num1, num2 - num1);         //获取字符套装起来
               // Strips any leading 约 characters so only the text after that prefix is kept.
@@ -58,7 +69,7 @@ namespace zztool
               string ziyuanend = "</font> - <a href=\"http://";
               // The date comes from the first green font snippet on the page, cut off before the
               // link that follows it.
-              int num3 = Source.IndexOf(ziyuanbegin) < 0 ? -1 : Source.IndexOf(ziyuanbegin) + ziyuanbegin.Length;        //strt计算取字符的开始
+              int num3 = IndexAfter(Source, ziyuanbegin);        //strt计算取字符的开始
               int num4 = Source.IndexOf(ziyuanend);         //记录循环结尾
               string ziyuan = Source.Substring(num3, num4 - num3); 
               // Element 1 is the text between the first and second '/', so "a/b/c" gives "b". With
@@ -101,7 +112,7 @@ namespace zztool
                 Source = GetPageSource("http://www.baidu.com/s?wd=site%3A" + host, "gb2312");//获取页面源代码
                 string ziyuanbegin = "<font color=\"#008000\">";        //定义提取记录的VAR代码头
                 string ziyuanend = "</font> - <a href=\"http://";
-                int num3 = Source.IndexOf(ziyuanbegin) < 0 ? -1 : Source.IndexOf(ziyuanbegin) + ziyuanbegin.Length;        //strt计算取字符的开始
+                int num3 = IndexAfter(Source, ziyuanbegin);        //strt计算取字符的开始
                 int num4 = Source.IndexOf(ziyuanend);         //记录循环结尾
                 string ziyuan = Source.Substring(num3, num4 - num3);
                 string[] ziyuandateall = ziyuan.Split('/');
@@ -127,7 +138,7 @@ namespace zztool
                 Source = GetPageSource("http://www.chinarank.org.cn/overview/Info.do?url=" + host, "gb2312");//获取页面源代码
                 string kaishi = "<span class=\"rank_font_y2\">";        //定义提取记录的VAR代码头
                 string jieshu = "</span><br />";                 //定义提取记录的VAR代码尾
-                int num1 = Source.IndexOf(kaishi) < 0 ? -1 : Source.IndexOf(kaishi) + (kaishi.Length);        //strt计算取字符的开始
+                int num1 = IndexAfter(Source, kaishi);        //strt计算取字符的开始
                 // Searching for the end marker from num1 onward skips any copy of it earlier on
                 // the page.
                 int num2 = Source.IndexOf(jieshu, num1);         //记录循环结尾
@@ -154,7 +165,7 @@ namespace zztool
                 Source = GetPageSource("http://www.baidu.com/s?wd=site%3A" + host, "gb2312");//获取页面源代码
                 string kaishi = "百度一下，找到相关网页";        //定义提取记录的VAR代码头
                 string jieshu = "篇，用时";                 //定义提取记录的VAR代码尾
-                int num1 = Source.IndexOf(kaishi) < 0 ? -1 : Source.IndexOf(kaishi) + kaishi.Length;        //strt计算取字符的开始
+                int num1 = IndexAfter(Source, kaishi);        //strt计算取字符的开始
                 int num2 = Source.IndexOf(jieshu);         //记录循环结尾
                 string title = Source.Substring(num1, num2 - num1);         //获取字符套装起来
                 title = title.TrimStart('约');
@@ -178,7 +189,7 @@ namespace zztool
                 string kaishi = "获得约 ";        //定义提取记录的VAR代码头
                 // The spaces inside both markers keep them out of the returned count.
                 string jieshu = " 条结果";                 //定义提取记录的VAR代码尾
-                int num1 = Source.IndexOf(kaishi) < 0 ? -1 : Source.IndexOf(kaishi) + kaishi.Length;        //strt计算取字符的开始
+                int num1 = IndexAfter(Source, kaishi);        //strt计算取字符的开始
                 int num2 = Source.IndexOf(jieshu, num1);         //记录循环结尾
                 string title = Source.Substring(num1, num2 - num1);         //获取字符套装起来
                 return title;
@@ -201,7 +212,7 @@ namespace zztool
                 Source = GetPageSource("http://www.soso.com/q?pid=s.idx&w=site%3A" + host, "gb2312");//获取页面源代码
                 string kaishi = "搜索到约";        //定义提取记录的VAR代码头
                 string jieshu = "项结果";                 //定义提取记录的VAR代码尾
-                int num1 = Source.IndexOf(kaishi) < 0 ? -1 : Source.IndexOf(kaishi) + kaishi.Length;        //strt计算取字符的开始
+                int num1 = IndexAfter(Source, kaishi);        //strt计算取字符的开始
                 int num2 = Source.IndexOf(jieshu);         //记录循环结尾
                 string title = Source.Substring(num1, num2 - num1);         //获取字符套装起来
                 return title;
@@ -222,7 +233,7 @@ namespace zztool
                 Source = GetPageSource("http://sitemap.cn.yahoo.com/search?bwm=p&p=" + host, "gb2312");//获取页面源代码
                 string kaishi = "被收录的网页： 共 <strong>";        //定义提取记录的VAR代码头
                 string jieshu = "</strong> 条";                 //定义提取记录的VAR代码尾
-                int num1 = Source.IndexOf(kaishi) < 0 ? -1 : Source.IndexOf(kaishi) + kaishi.Length;        //strt计算取字符的开始
+                int num1 = IndexAfter(Source, kaishi);        //strt计算取字符的开始
                 int num2 = Source.IndexOf(jieshu);         //记录循环结尾
                 string title = Source.Substring(num1, num2 - num1);         //获取字符套装起来
                 return title;
@@ -248,7 +259,7 @@ namespace zztool
                 Source = GetPageSource("http://cn.bing.com/search?q=site%3A" + host, "UTF-8");//获取页面源代码
                 string kaishi = "条，共 ";        //定义提取记录的VAR代码头
                 string jieshu = " 条结果";                 //定义提取记录的VAR代码尾
-                int num1 = Source.IndexOf(kaishi) < 0 ? -1 : Source.IndexOf(kaishi) + kaishi.Length;        //strt计算取字符的开始
+                int num1 = IndexAfter(Source, kaishi);        //strt计算取字符的开始
                 int num2 = Source.IndexOf(jieshu);         //记录循环结尾
                 string title = Source.Substring(num1, num2 - num1);         //获取字符套装起来
                 return title;
@@ -271,7 +282,7 @@ namespace zztool
                 Source = GetPageSource("http://www.sogou.com/web?query=site%3A" + host, "gb2312");//获取页面源代码
                 string kaishi = "找到";        //定义提取记录的VAR代码头
                 string jieshu = "<!--resultbarnum";                 //定义提取记录的VAR代码尾
-                int num1 = Source.IndexOf(kaishi) < 0 ? -1 : Source.IndexOf(kaishi) + kaishi.Length;        //strt计算取字符的开始
+                int num1 = IndexAfter(Source, kaishi);        //strt计算取字符的开始
                 int num2 = Source.IndexOf(jieshu);         //记录循环结尾
                 string title = Source.Substring(num1, num2 - num1);         //获取字符套装起来
                 return title;
@@ -296,7 +307,7 @@ namespace zztool
                 // so the slice depends on that first hit.
                 string kaishi = "共";        //定义提取记录的VAR代码头
                 string jieshu = "条结果";                 //定义提取记录的VAR代码尾
-                int num1 = Source.IndexOf(kaishi) < 0 ? -1 : Source.IndexOf(kaishi) + kaishi.Length;        //strt计算取字符的开始
+                int num1 = IndexAfter(Source, kaishi);        //strt计算取字符的开始
                 int num2 = Source.IndexOf(jieshu);         //记录循环结尾
                 string title = Source.Substring(num1, num2 - num1);         //获取字符套装起来
                 return title;
@@ -320,7 +331,7 @@ namespace zztool
                 Source = GetPageSource("http://www.baidu.com/s?wd=domain%3A" + host, "gb2312");//获取页面源代码
                 string kaishi = "找到相关网页";        //定义提取记录的VAR代码头
                 string jieshu = "篇，用时";                 //定义提取记录的VAR代码尾
-                int num1 = Source.IndexOf(kaishi) < 0 ? -1 : Source.IndexOf(kaishi) + kaishi.Length;        //strt计算取字符的开始
+                int num1 = IndexAfter(Source, kaishi);        //strt计算取字符的开始
                 int num2 = Source.IndexOf(jieshu);         //记录循环结尾
                 string title = Source.Substring(num1, num2 - num1);         //获取字符套装起来
                 title = title.TrimStart('约');
@@ -344,7 +355,7 @@ namespace zztool
                 Source = GetPageSource("http://www.google.com/search?hl=zh-CN&source=hp&q=link%3A" + host, "gb2312");//获取页面源代码
                 string kaishi = "获得";        //定义提取记录的VAR代码头
                 string jieshu = " 条结果";                 //定义提取记录的VAR代码尾
-                int num1 = Source.IndexOf(kaishi) < 0 ? -1 : Source.IndexOf(kaishi) + kaishi.Length;        //strt计算取字符的开始
+                int num1 = IndexAfter(Source, kaishi);        //strt计算取字符的开始
                 int num2 = Source.IndexOf(jieshu, num1);         //记录循环结尾
                 string title = Source.Substring(num1, num2 - num1);         //获取字符套装起来
                 // Order matters here. The start marker has no trailing space, so the slice begins
@@ -372,7 +383,7 @@ namespace zztool
                 Source = GetPageSource("http://www.soso.com/q?w=link%3A" + host, "gb2312");//获取页面源代码
                 string kaishi = "搜索到约";        //定义提取记录的VAR代码头
                 string jieshu = "项结果，用时";                 //定义提取记录的VAR代码尾
-                int num1 = Source.IndexOf(kaishi) < 0 ? -1 : Source.IndexOf(kaishi) + kaishi.Length;        //strt计算取字符的开始
+                int num1 = IndexAfter(Source, kaishi);        //strt计算取字符的开始
                 int num2 = Source.IndexOf(jieshu);         //记录循环结尾
                 string title = Source.Substring(num1, num2 - num1);         //获取字符套装起来
                 return title;
@@ -393,7 +404,7 @@ namespace zztool
                 Source = GetPageSource("http://sitemap.cn.yahoo.com/search?p=" + host + "&bwm=i", "gb2312");//获取页面源代码
                 string kaishi = "链向该地址的网页： 共 <strong>";        //定义提取记录的VAR代码头
                 string jieshu = "</strong> 条";                 //定义提取记录的VAR代码尾
-                int num1 = Source.IndexOf(kaishi) < 0 ? -1 : Source.IndexOf(kaishi) + kaishi.Length;        //strt计算取字符的开始
+                int num1 = IndexAfter(Source, kaishi);        //strt计算取字符的开始
                 int num2 = Source.IndexOf(jieshu);         //记录循环结尾
                 string title = Source.Substring(num1, num2 - num1);         //获取字符套装起来
                 return title;
@@ -419,7 +430,7 @@ namespace zztool
                 Source = GetPageSource("http://cn.bing.com/search?q=" + host + "&form=QBRE&filt=all", "UTF-8");//获取页面源代码
                 string kaishi = "条，共 ";        //定义提取记录的VAR代码头
                 string jieshu = " 条结果";                 //定义提取记录的VAR代码尾
-                int num1 = Source.IndexOf(kaishi) < 0 ? -1 : Source.IndexOf(kaishi) + kaishi.Length;        //strt计算取字符的开始
+                int num1 = IndexAfter(Source, kaishi);        //strt计算取字符的开始
                 int num2 = Source.IndexOf(jieshu);         //记录循环结尾
                 string title = Source.Substring(num1, num2 - num1);         //获取字符套装起来
                 return title;
@@ -444,7 +455,7 @@ namespace zztool
                 Source = GetPageSource("http://www.sogou.com/web?query=%22" + host + "%22", "gb2312");//获取页面源代码
                 string kaishi = "找到";        //定义提取记录的VAR代码头
                 string jieshu = "<!--resultbarnum:";                 //定义提取记录的VAR代码尾
-                int num1 = Source.IndexOf(kaishi) < 0 ? -1 : Source.IndexOf(kaishi) + kaishi.Length;        //strt计算取字符的开始
+                int num1 = IndexAfter(Source, kaishi);        //strt计算取字符的开始
                 int num2 = Source.IndexOf(jieshu);         //记录循环结尾
                 string title = Source.Substring(num1, num2 - num1);         //获取字符套装起来
                 return title;
@@ -468,7 +479,7 @@ namespace zztool
                 // tag's closing bracket.
                 string kaishi = ">共";        //定义提取记录的VAR代码头
                 string jieshu = "条结果</span>";                 //定义提取记录的VAR代码尾
-                int num1 = Source.IndexOf(kaishi) < 0 ? -1 : Source.IndexOf(kaishi) + kaishi.Length;        //strt计算取字符的开始
+                int num1 = IndexAfter(Source, kaishi);        //strt计算取字符的开始
                 int num2 = Source.IndexOf(jieshu);         //记录循环结尾
                 string title = Source.Substring(num1, num2 - num1);         //获取字符套装起来
                 return title;
