@@ -37,12 +37,12 @@ namespace zztool
                 foreach (DataRowView drv in dv)
                 {
                     string num = shulu.GetbaiduSL(drv["host"].ToString());
-                    // GetbaiduSL always returns text containing a '*', so sum[1] exists.
-                    string[] sum = num.Split('*');
+                    // GetbaiduSL always returns text containing a '*', so parts[1] exists.
+                    string[] parts = num.Split('*');
                     string numb;
                     string numbdate;
-                    numb = sum[0];
-                    numbdate = sum[1];
+                    numb = parts[0];
+                    numbdate = parts[1];
 
                     listBox1.Items.Add("站:" +drv["host"].ToString() + " 数量:" + numb + "日期:" + numbdate);
                 }
