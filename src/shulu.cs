@@ -20,8 +20,7 @@ namespace zztool
         /// </summary>
         public static string GetPageSource(string URL, string code)
         {
-            Uri uri = new Uri(URL);
-            HttpWebRequest webRequest = (HttpWebRequest)HttpWebRequest.Create(uri);
+            HttpWebRequest webRequest = (HttpWebRequest)HttpWebRequest.Create(URL);
             webRequest.Method = "Get";
             webRequest.KeepAlive = false;
             using (HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse())
